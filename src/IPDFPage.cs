@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Obretec.PDFOne.Extensions.MVC
+{
+    interface IPDFPage
+    {
+        MemoryStream GetPageStream(int pagenumber, float dpi, PDFDocument doc);
+    }
+}

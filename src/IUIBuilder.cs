@@ -1,0 +1,7 @@
+namespace Obretec.PDFOne.Extensions.MVC
+{
+    interface IUIBuilder
+    {
+        string GetUIString();
+    }
+}

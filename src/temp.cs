@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace Obretec.PDFOne.Extensions.MVC
+{
+    /// <summary>
+    /// Empty type.
+    /// </summary>
+    class temp
+    {
+    }
+}

@@ -25,7 +25,7 @@ namespace Obretec.PDFOne.Extensions.MVC
         }
 
         private Color _BackgroundColor;
-        private string _Tooltip;
+        private string _Tooltip = "Page Number";
         public Color BackgroundColor
         {
             get

@@ -40,6 +40,7 @@ namespace Obretec.PDFOne.Extensions.MVC
             builder.MergeAttribute("type", "text/javascript");
             builder.MergeAttribute("language", "javascript");
             builder.MergeAttribute("src", PDFViewerResource.JQFile);
+            writer.Write(builder.ToString());
 
             builder = new TagBuilder("script");
             builder.MergeAttribute("type", "text/javascript");

@@ -39,9 +39,9 @@ namespace Obretec.PDFOne.Extensions.MVC
         private void CalculateButtonSize()
         {
             Util util = new Util();
-            // With the fixed value of 40, both branches below give 40, so buttons end up 46 px
-            // high and 48 px wide.
-            int ButtonHeightH = 40;
+            // The largest button image sets the size; a button without an image counts as 40.
+            int ButtonHeightH = util.getAverageButtonHeight(pdfviewersetting.ToolBar);
+            int ButtonWidthW = util.getAverageButtonWidth(pdfviewersetting.ToolBar);
             if (ButtonHeightH != 0)
             {
                 pdfviewersetting.ToolBar.ButtonHeight = ButtonHeightH;
@@ -51,16 +51,16 @@ namespace Obretec.PDFOne.Extensions.MVC
                 pdfviewersetting.ToolBar.ButtonHeight = 40;
             }
 
-            if (ButtonHeightH != 0)
+            if (ButtonWidthW != 0)
             {
-                pdfviewersetting.ToolBar.ButtonWidth = ButtonHeightH;
+                pdfviewersetting.ToolBar.ButtonWidth = ButtonWidthW;
             }
             else
             {
                 pdfviewersetting.ToolBar.ButtonWidth = 40;
             }
-            // The padding is added on each construction, so a second Menubar over the same
-            // settings gives 52 by 56.
+            // The padding is added to the measured size, so buttons without images end up 46 px
+            // high and 48 px wide.
             pdfviewersetting.ToolBar.ButtonHeight = pdfviewersetting.ToolBar.ButtonHeight + 6;
             pdfviewersetting.ToolBar.ButtonWidth = pdfviewersetting.ToolBar.ButtonWidth + 8;
         }
@@ -152,20 +152,23 @@ namespace Obretec.PDFOne.Extensions.MVC
             stringMenu.Append("<td class='menuItems' style='border: 0px;'>");
 
             // Starts at page 1 when a document is loaded and at 0 otherwise, matching a page count
-            // of zero.
+            // of zero. A hidden box stays in the markup with display:none.
+            CurrentPageEdit pageEdit = pdfviewersetting.ToolBar.PageNumber.CurrentPageEdit;
+            string pageEditStyle = "text-align:center;background-color:" + System.Drawing.ColorTranslator.ToHtml(pageEdit.BackgroundColor) + ";color:" + System.Drawing.ColorTranslator.ToHtml(pageEdit.FontColor) + ";width:40px;display:" + Util.Convert(pageEdit.Visible) + ";";
             if (pdfviewersetting.IsDocumentLoaded)
             {
-                stringMenu.Append("<input style='text-align:center;background-color:White;color:Black;width:40px;display:block;' class='PageNumber' title='Page Number' onblur='gotoPage();' onkeydown='return CheckForEnter(event);' type='text' value='1' id='currentpage'>");
+                stringMenu.Append("<input style='" + pageEditStyle + "' class='PageNumber' title='" + pageEdit.Tooltip + "' onblur='gotoPage();' onkeydown='return CheckForEnter(event);' type='text' value='1' id='currentpage'>");
             }
             else
             {
-                stringMenu.Append("<input style='text-align:center;background-color:White;color:Black;width:40px;display:block;' class='PageNumber' title='Page Number' onblur='gotoPage();' onkeydown='return CheckForEnter(event);' type='text' value='0' id='currentpage'>");
+                stringMenu.Append("<input style='" + pageEditStyle + "' class='PageNumber' title='" + pageEdit.Tooltip + "' onblur='gotoPage();' onkeydown='return CheckForEnter(event);' type='text' value='0' id='currentpage'>");
             }
             stringMenu.Append("</td>");
             stringMenu.Append("<td style='border: 0px'>");
             // Client script updates the total through the xdocpagecount span, so that id must
-            // stay.
-            stringMenu.Append("<span style='color:Black;display:block;'> / <span id='xdocpagecount'>" + pdfviewersetting.PageCount + "</span> </span>");
+            // stay; it takes the place of %d in the label's Format.
+            PageCountLabel countLabel = pdfviewersetting.ToolBar.PageNumber.PageCountLabel;
+            stringMenu.Append("<span style='color:" + System.Drawing.ColorTranslator.ToHtml(countLabel.FontColor) + ";display:" + Util.Convert(countLabel.Visible) + ";'>" + countLabel.Format.Replace("%d", "<span id='xdocpagecount'>" + pdfviewersetting.PageCount + "</span>") + "</span>");
             stringMenu.Append("</td>");
 
 

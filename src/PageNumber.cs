@@ -45,7 +45,7 @@ namespace Obretec.PDFOne.Extensions.MVC
           }
       }   
      /// <summary>
-     /// %d marks where the page total goes; the rendering shown here does not read this format.
+     /// %d marks where the page total goes.
      /// </summary>
      private string _Format = " / %d ";
 

@@ -4,7 +4,8 @@
 set -euo pipefail
 SITE="$(cd "$(dirname "$0")" && pwd)"
 PORT="${1:-${PORT:-8080}}"
-[ -f "$SITE/bin/Obretec.PDFOne.Extensions.MVC.dll" ] || dotnet build "$SITE/Example.csproj"
+# Builds the site into bin/, unless EXAMPLE_NO_BUILD is set (a built copy of the site).
+[ -n "${EXAMPLE_NO_BUILD:-}" ] || dotnet build "$SITE/Example.csproj"
 RUN="$(mktemp -d)"
 chmod 755 "$RUN"
 PIDS=()

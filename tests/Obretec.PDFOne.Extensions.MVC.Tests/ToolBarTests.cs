@@ -39,10 +39,12 @@ namespace Obretec.PDFOne.Extensions.MVC.Tests
             settings.ToolBar.SavePage.Visible = false;
             settings.ToolBar.Position = Position.Bottom;
             settings.ToolBar.VisibilityOptions.Visibility = Visibility.AlwaysOff;
+            settings.ToolBar.BackgroundColor = Color.FromArgb(0x12, 0xAB, 0xEF);
             string html = MenuMarkup(settings);
             Assert.DoesNotContain("gt-save-xdoc", html);
             Assert.Contains("id='gt-print-xdoc'", html);
             Assert.Contains("display:none;width:98%;position:absolute;bottom:20px;", html);
+            Assert.Contains("text-align: center;background-color:#12ABEF;", html);
 
             settings.ToolBar.PrintPage.ImageURL = "~/images/print.png";
             string button = settings.ToolBar.PrintPage.GerHtmlString(settings);

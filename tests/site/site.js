@@ -1,4 +1,4 @@
-// Starts a copy of the example site with its start command on a free loopback port.
+// Starts the example site, or a built copy of it, with its start command on a free loopback port.
 const { spawn } = require('node:child_process');
 const net = require('node:net');
 const path = require('node:path');

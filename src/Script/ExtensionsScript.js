@@ -1,7 +1,7 @@
 // The viewer's client script: loads the pages one after another, and drives the toolbar
 // (first, previous, next, last, the page box, zoom, save, print) and the toolbar's opacity.
 (function ($) {
-    var currentPage = 1, zoom = 1, zoomStep = 1.25, navigating = false;
+    var currentPage = 1, zoom = 1, zoomStep = 1.25, navigatedTo = null;
 
     function field(id) { return $('#' + id).val(); }
     function pageCount() { return parseInt(field('pagecount'), 10) || 0; }
@@ -20,13 +20,16 @@
         }
     }
 
+    // The hidden fields come after the pages in the markup: a page's work waits for the document.
     $.fn.Pageloaded = function (img, id, n) {
-        pageLoaded(img, id, parseInt(n, 10));
+        $(function () { pageLoaded(img, id, parseInt(n, 10)); });
     };
 
     $.fn.LoadPagesFromJQ = function (img) {
-        var id = img.id.replace(/img$/, '');
-        pageLoaded(img, id, parseInt(id.substring(field('hiddenfield1').length), 10));
+        $(function () {
+            var id = img.id.replace(/img$/, '');
+            pageLoaded(img, id, parseInt(id.substring(field('hiddenfield1').length), 10));
+        });
     };
 
     function goTo(n) {
@@ -34,19 +37,22 @@
             return;
         }
         setCurrentPage(n);
-        navigating = true;
         $.smoothScroll({
             scrollElement: canvas(), scrollTarget: placeholder(n), speed: 300,
             offset: -parseFloat(canvas().css('padding-top')),
-            afterScroll: function () { setTimeout(function () { navigating = false; setCurrentPage(n); }, 100); }
+            // Where each step puts the canvas, as the browser clamps it (step runs before it is set).
+            step: function (now) { navigatedTo = Math.max(0, Math.min(now, this.scrollHeight - this.clientHeight)); }
         });
     }
 
-    // Keeps the page box on the page in view while the canvas is scrolled by hand.
+    // Keeps the page box on the page in view while the canvas is scrolled by hand. A navigation's
+    // own steps leave the box on its page; a scroll by hand ends the navigation.
     function onScroll() {
-        if (navigating) {
+        if (navigatedTo !== null && Math.abs(this.scrollTop - navigatedTo) < 1) {
             return;
         }
+        navigatedTo = null;
+        $(this).stop();
         var middle = this.scrollTop + this.clientHeight / 2, n = 1;
         for (var i = 2; i <= pageCount(); i++) {
             if (placeholder(i).offsetTop <= middle) {

@@ -2,6 +2,7 @@
 const { test, before, after, beforeEach } = require('node:test');
 const assert = require('node:assert');
 const fs = require('node:fs');
+const http = require('node:http');
 const path = require('node:path');
 const { chromium } = require('playwright-core');
 const { startSite, exampleDir } = require('./site');
@@ -100,4 +101,33 @@ test('print loads every page into the hidden frame, and waits while pages are lo
     return images.length === 3 && images.every((img) => img.complete && img.naturalWidth > 0);
   });
   await page.waitForSelector('#progress', { state: 'hidden' });
+});
+
+test('the pages all load when the viewer page arrives in two parts', async () => {
+  // A local proxy sends the viewer page up to its hidden fields, and the rest once page 1's image has loaded.
+  let sendRest;
+  const restHeld = new Promise((resolve) => { sendRest = resolve; });
+  const proxy = http.createServer(async (req, res) => {
+    const upstream = await fetch(new URL(req.url, site.url));
+    res.writeHead(upstream.status, { 'content-type': upstream.headers.get('content-type') });
+    if (req.url !== '/') return res.end(Buffer.from(await upstream.arrayBuffer()));
+    const html = await upstream.text();
+    const at = html.indexOf("<input type='hidden' id='pagecount'");
+    res.write(html.slice(0, at));
+    await restHeld;
+    res.end(html.slice(at));
+  });
+  await new Promise((resolve) => proxy.listen(0, '127.0.0.1', resolve));
+  try {
+    // Page 1's load event, seen by a capture listener: once the test sees it, the img's onload has run too.
+    await page.addInitScript(() => document.addEventListener('load', (e) => { if (e.target.id) window.loadedImage = e.target.id; }, true));
+    await page.goto(`http://127.0.0.1:${proxy.address().port}/`, { waitUntil: 'commit' });
+    await page.waitForFunction(() => /1img$/.test(window.loadedImage || ''));
+    sendRest();
+    await page.waitForFunction(() => document.getElementById('threadrun')?.textContent === 'done');
+    assert.equal(await page.locator('img.git-xdoc-page:visible').count(), 3);
+  } finally {
+    sendRest();
+    proxy.close();
+  }
 });

@@ -20,16 +20,15 @@
         }
     }
 
-    // The hidden fields come after the pages in the markup: a page's work waits for the document.
+    // Page 1's image is in the markup, before the hidden fields that follow the pages, so its work
+    // waits for the document; later pages are asked for from there, after the document is ready.
     $.fn.Pageloaded = function (img, id, n) {
         $(function () { pageLoaded(img, id, parseInt(n, 10)); });
     };
 
     $.fn.LoadPagesFromJQ = function (img) {
-        $(function () {
-            var id = img.id.replace(/img$/, '');
-            pageLoaded(img, id, parseInt(id.substring(field('hiddenfield1').length), 10));
-        });
+        var id = img.id.replace(/img$/, '');
+        pageLoaded(img, id, parseInt(id.substring(field('hiddenfield1').length), 10));
     };
 
     function goTo(n) {

@@ -23,6 +23,7 @@ namespace Obretec.PDFOne.Extensions.MVC
             objPDFPage = objdoc;
             Graphics objGraphics = Graphics.FromHwndInternal(IntPtr.Zero);
             pageXDPI = objGraphics.DpiX;
+            objGraphics.Dispose();
         }
         public string BuildViewerPage(int pagenumber, bool IsInserInDB)
         {
@@ -107,6 +108,7 @@ namespace Obretec.PDFOne.Extensions.MVC
                 g.Clear(Color.White);
 
                 ((ExPlusPDFDoc)objPDFPage).RenderOnGraphics(g, pagenumber);
+                g.Dispose();
                 byteArray = new byte[0];
                 using (MemoryStream stream = new MemoryStream())
                 {
@@ -114,6 +116,7 @@ namespace Obretec.PDFOne.Extensions.MVC
                     stream.Close();
                     byteArray = stream.ToArray();
                 }
+                bmp.Dispose();
 
                 SqlCommand sqlCmd = new SqlCommand("select XDocumentID from GITXDocument where " + "DocumentID=@1", objDocSetting.sqlConnection);
                 sqlCmd.Parameters.AddWithValue("@1", objDocSetting.MyUniqueID);

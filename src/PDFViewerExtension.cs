@@ -59,9 +59,13 @@ namespace Obretec.PDFOne.Extensions.MVC
         {
             MemoryStream inputFilememStream = new MemoryStream();
             inputFilememStream.SetLength(stream.Length);
-            // A single Read call fills the buffer; the cast limits streams to int range, and the
-            // stream must support Length.
-            stream.Read(inputFilememStream.GetBuffer(), 0, (int)(stream.Length));
+            // Reads until the stream ends, as a read may give fewer bytes than asked; the cast limits
+            // streams to int range, and the stream must support Length.
+            int offset = 0, read;
+            while ((read = stream.Read(inputFilememStream.GetBuffer(), offset, (int)(stream.Length) - offset)) > 0)
+            {
+                offset += read;
+            }
             LoadPDFStream(inputFilememStream);
             return this;
         }

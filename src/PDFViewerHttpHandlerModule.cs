@@ -132,6 +132,10 @@ namespace Obretec.PDFOne.Extensions.MVC
                 UniqueSerialID = UniqueSerialID.Replace("&", "_");
                 PDFDocument objIDoc = (PDFDocument)context.Cache[UniqueId];
                 byte[] doc = (byte[])context.Cache[UniqueId + "inputfile"];
+                if (doc == null)
+                {
+                    throw new HttpException(404, "The document is not in the cache.");
+                }
                 context.Response.OutputStream.Write(doc, 0, doc.Length);
                 context.Response.ContentType = "Application/pdf";
                 context.Response.AddHeader("Content-Disposition", "attachment; filename=\""
@@ -170,6 +174,10 @@ namespace Obretec.PDFOne.Extensions.MVC
             {
 
                 PDFDocument objIDoc = (PDFDocument)context.Cache[UniqueId];
+                if (objIDoc == null)
+                {
+                    throw new HttpException(404, "The document is not in the cache.");
+                }
                 int noOfPage = ((CstPDFDoc)objIDoc).GetPageCount();
                 PDFViewerSettings ViewerSetting = new PDFViewerSettings();
                 ViewerSetting.MyUniqueID = UniqueId;
@@ -201,7 +209,7 @@ namespace Obretec.PDFOne.Extensions.MVC
                 MemoryStream objMemoryStream = objPageImage.GetPageStream(page, 96, objIDoc);
                 context.Response.Clear();
                 context.Response.ContentType = "image/png";
-                context.Response.BinaryWrite(objMemoryStream.GetBuffer());
+                context.Response.BinaryWrite(objMemoryStream.ToArray());
                 context.Response.End();
             }
         }

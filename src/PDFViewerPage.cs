@@ -13,18 +13,18 @@ namespace Obretec.PDFOne.Extensions.MVC
             float Width = ((CstPDFPage)((CstPDFDoc)doc).GetPage(pagenumber)).GetWidth(PDFMeasurementUnit.Pixel);
             if (Height != 0)
             {
-                Height = ((Height / 72) * 96);
+                Height = ((Height / 72) * dpi);
             }
             if (Width != 0)
             {
-                Width = ((Width / 72) * 96);
+                Width = ((Width / 72) * dpi);
             }
             Bitmap img = new Bitmap((int)Width, (int)Height);
             Graphics Surface;
             Surface = Graphics.FromImage(img);
             Surface.PageUnit = GraphicsUnit.Point;
             Surface.Clear(Color.White);
-            ((ExPlusPDFDoc)doc).RenderOnGraphics(Surface, pagenumber, 96);
+            ((ExPlusPDFDoc)doc).RenderOnGraphics(Surface, pagenumber, dpi);
             Surface.Dispose();
             imgout = img;
             MemoryStream mStream = new MemoryStream();

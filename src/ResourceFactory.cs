@@ -19,6 +19,8 @@ namespace Obretec.PDFOne.Extensions.MVC
             builder.MergeAttribute("type", "text/javascript");
             builder.MergeAttribute("language", "javascript");
             builder.MergeAttribute("src", PDFViewerResource.JQFile);
+            viewContext.HttpContext.Response.Write(builder.ToString());
+
             builder = new TagBuilder("script");
             builder.MergeAttribute("type", "text/javascript");
             builder.MergeAttribute("language", "javascript");

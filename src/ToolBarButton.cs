@@ -14,7 +14,7 @@ namespace Obretec.PDFOne.Extensions.MVC
    /// </summary>
    public class ToolBarButton
     {
-        private string _defaultImageURL;
+        private string _defaultImageURL = "";
         private string _tooltip;
           private string _ImageURL = "";
           private bool _visible = true;
@@ -76,7 +76,7 @@ namespace Obretec.PDFOne.Extensions.MVC
       string _imageURL = "";
       /// <summary>
       /// Resolves the effective image: the user ImageURL, otherwise the default, which may itself
-      /// be blank or null.
+      /// be blank.
       /// </summary>
       internal string imageURL
       {
@@ -102,8 +102,6 @@ namespace Obretec.PDFOne.Extensions.MVC
         {
             String Visibility = Util.Convert(this._visible);
             String returnstr = null;
-            // If the default URL is null while ImageURL is blank, this test fails and an img with
-            // an empty src is emitted.
             if (imageURL == "")
             {
                 returnstr = "<div class='" +id + _xdocSetting.Theme+ "' title='" + this._tooltip + "' id='" +this.id + "'  onclick='return false;' " +

@@ -101,6 +101,7 @@ namespace Obretec.PDFOne.Extensions.MVC
             {
                 Bitmap bmp = new Bitmap(HttpContext.Current.Server.MapPath(str));
                 height = bmp.Height;
+                bmp.Dispose();
             }
             return height;
         }
@@ -112,6 +113,7 @@ namespace Obretec.PDFOne.Extensions.MVC
             {
                 Bitmap bmp = new Bitmap(HttpContext.Current.Server.MapPath(str));
                width = bmp.Width;
+                bmp.Dispose();
             }
             return width;
         }

@@ -80,6 +80,10 @@ namespace Obretec.PDFOne.Extensions.MVC
                 PDFDocument ctriple2 = (PDFDocument)context.Cache[uniqueid];
                 byte[] imgBytes;
                 imgBytes = (byte[])context.Cache[uniqueid + "inputfile"];
+                if (imgBytes == null)
+                {
+                    throw new HttpException(404, "The document is not in the cache.");
+                }
                 context.Response.OutputStream.Write(imgBytes, 0, imgBytes.Length);
                 context.Response.ContentType = "Application/pdf";
                 context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + context.Request["uid"].ToString() + ".pdf\"");
@@ -131,6 +135,10 @@ namespace Obretec.PDFOne.Extensions.MVC
             {
                 PDFDocument document;
                 document = (PDFDocument)context.Cache[uniqueid];
+                if (document == null)
+                {
+                    throw new HttpException(404, "The document is not in the cache.");
+                }
                 int PageCount = ((CstPDFDoc)document).GetPageCount();
 
                 PDFViewerSettings _Setting = new PDFViewerSettings();

@@ -4,6 +4,7 @@
 // It accepts no licence key.
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Content;
@@ -60,13 +61,17 @@ namespace Obretec.PDFOne
     public class ExPlusPDFDoc : CstPDFDoc
     {
         /// <summary>
-        /// Draws in the surface's own units, one unit a point, with the page's top left at the
-        /// origin; the surface's PageUnit sets the scale, so dpi changes nothing here.
+        /// Draws the page at dpi device pixels an inch, with its top left at the origin. The
+        /// surface's own PageUnit is set aside meanwhile, as Mono's GDI+ draws text in pixels
+        /// whatever it is.
         /// </summary>
         public void RenderOnGraphics(Graphics graphics, int pageNumber, float dpi = 72)
         {
             lock (pdf)
             {
+                GraphicsState state = graphics.Save();
+                graphics.PageUnit = GraphicsUnit.Pixel;
+                graphics.ScaleTransform(dpi / 72, dpi / 72);
                 Page page = pdf.GetPage(pageNumber);
                 FontFamily family = FontFamily.GenericSansSerif;
                 float ascent = (float)family.GetCellAscent(FontStyle.Regular) / family.GetEmHeight(FontStyle.Regular);
@@ -83,6 +88,7 @@ namespace Obretec.PDFOne
                         graphics.DrawString(letter.Value, font, Brushes.Black, (float)letter.StartBaseLine.X, top, StringFormat.GenericTypographic);
                     }
                 }
+                graphics.Restore(state);
             }
         }
     }

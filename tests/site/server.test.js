@@ -18,6 +18,17 @@ const viewerUrl = (site, uid, rest) => `${site.url}XDocPageView.axd?&uid=${uid}&
 const bytes = async (response) => Buffer.from(await response.arrayBuffer());
 const pngSize = (png) => [png.readUInt32BE(16), png.readUInt32BE(20)];
 
+// Starts a built copy of the example site in which change has rewritten one file.
+async function startCopy(file, change) {
+  const copy = fs.mkdtempSync(path.join(os.tmpdir(), 'example-copy-'));
+  fs.cpSync(exampleDir, copy, { recursive: true, filter: (f) => !f.includes(`${path.sep}obj`) });
+  const text = change(fs.readFileSync(path.join(exampleDir, file), 'utf8'));
+  assert.notEqual(text, fs.readFileSync(path.join(exampleDir, file), 'utf8'));
+  fs.writeFileSync(path.join(copy, file), text);
+  const copySite = await startSite(copy, { EXAMPLE_NO_BUILD: '1' });
+  return { url: copySite.url, stop: async () => { await copySite.stop(); fs.rmSync(copy, { recursive: true, force: true }); } };
+}
+
 let site, html, uid;
 before(async () => {
   site = await startSite();
@@ -62,13 +73,14 @@ test('a page image is a PNG of the page size at 96 dpi; pages differ; an unknown
   assert.notEqual(unknown.headers.get('content-type'), 'image/png');
 });
 
-test('save answers the loaded PDF as an attachment', async () => {
+test('save answers the loaded PDF as an attachment, and not found for a document no longer cached', async () => {
   const response = await fetch(viewerUrl(site, uid, '&download=true'));
   assert.match(response.headers.get('content-disposition'), /^attachment; filename=/);
   assert.ok((await bytes(response)).equals(sample));
+  assert.equal((await fetch(viewerUrl(site, 'no-such-document', '&download=true'))).status, 404);
 });
 
-test('the print page links Print.css and IframePrint.js and has one image a page', async () => {
+test('the print page links Print.css and IframePrint.js and has one image a page; not found for a document no longer cached', async () => {
   const page = await (await fetch(viewerUrl(site, uid, '&isprint=true&printDPI=96'))).text();
   const css = page.match(/<link href="\/([^"]+)"/)[1].replace(/&amp;/g, '&');
   const script = page.match(/<script src="\/([^"]+)"/)[1].replace(/&amp;/g, '&');
@@ -76,28 +88,46 @@ test('the print page links Print.css and IframePrint.js and has one image a page
   assert.equal(await (await fetch(site.url + script)).text(), fs.readFileSync(path.join(srcDir, 'Script/IframePrint.js'), 'utf8'));
   assert.equal(page.match(/<img class='git-xdoc-page'/g).length, 3);
   assert.ok(page.includes("id='PagesCount' value='3'"));
+  assert.equal((await fetch(viewerUrl(site, 'no-such-document', '&isprint=true&printDPI=96'))).status, 404);
 });
 
 describe('with XDocPageView registered as the handler in place of the module', () => {
-  let handlerSite, copy;
+  let handlerSite;
   before(async () => {
-    copy = fs.mkdtempSync(path.join(os.tmpdir(), 'example-handler-'));
-    fs.cpSync(exampleDir, copy, { recursive: true, filter: (f) => !f.includes(`${path.sep}obj`) });
-    const config = fs.readFileSync(path.join(exampleDir, 'Web.config'), 'utf8').replace(/<httpModules>[\s\S]*<\/httpModules>/,
-      '<httpHandlers><add verb="*" path="XDocPageView.axd" type="Obretec.PDFOne.Extensions.MVC.XDocPageView, Obretec.PDFOne.Extensions.MVC" /></httpHandlers>');
-    assert.ok(config.includes('<httpHandlers>') && !config.includes('<httpModules>'));
-    fs.writeFileSync(path.join(copy, 'Web.config'), config);
-    handlerSite = await startSite(copy, { EXAMPLE_NO_BUILD: '1' });
+    handlerSite = await startCopy('Web.config', (config) => config.replace(/<httpModules>[\s\S]*<\/httpModules>/,
+      '<httpHandlers><add verb="*" path="XDocPageView.axd" type="Obretec.PDFOne.Extensions.MVC.XDocPageView, Obretec.PDFOne.Extensions.MVC" /></httpHandlers>'));
   });
-  after(async () => {
-    await handlerSite.stop();
-    fs.rmSync(copy, { recursive: true, force: true });
-  });
+  after(() => handlerSite.stop());
 
-  test('a page image is served the same way', async () => {
+  test('a page image is served the same way; save and print of a document no longer cached answer not found', async () => {
     const { uid: handlerUid } = await openViewer(handlerSite);
     const response = await fetch(viewerUrl(handlerSite, handlerUid, 2));
     assert.equal(response.headers.get('content-type'), 'image/png');
     assert.deepEqual(pngSize(await bytes(response)), pngSize(await bytes(await fetch(viewerUrl(site, uid, 2)))));
+    for (const rest of ['&download=true', '&isprint=true&printDPI=96']) {
+      assert.equal((await fetch(viewerUrl(handlerSite, 'no-such-document', rest))).status, 404, rest);
+    }
+  });
+});
+
+describe('with a view that loads the document from a stream that gives it in pieces', () => {
+  let streamSite;
+  before(async () => {
+    streamSite = await startCopy('Views/Home/Index.aspx', (view) => view.replace('Server.MapPath("~/App_Data/sample.pdf")',
+      'new TricklingStream(System.IO.File.ReadAllBytes(Server.MapPath("~/App_Data/sample.pdf")))').replace('<!DOCTYPE html>', `<script runat="server">
+    class TricklingStream : System.IO.MemoryStream
+    {
+        public TricklingStream(byte[] bytes) : base(bytes) { }
+        public override int Read(byte[] buffer, int offset, int count) { return base.Read(buffer, offset, System.Math.Min(count, 100)); }
+    }
+</script>
+<!DOCTYPE html>`));
+  });
+  after(() => streamSite.stop());
+
+  test('the whole document is loaded, shown and saved', async () => {
+    const { html: streamHtml, uid: streamUid } = await openViewer(streamSite);
+    assert.ok(streamHtml.includes("id='pagecount' value='3'"));
+    assert.ok((await bytes(await fetch(viewerUrl(streamSite, streamUid, '&download=true')))).equals(sample));
   });
 });

@@ -22,9 +22,7 @@ const pngSize = (png) => [png.readUInt32BE(16), png.readUInt32BE(20)];
 async function startCopy(file, change) {
   const copy = fs.mkdtempSync(path.join(os.tmpdir(), 'example-copy-'));
   fs.cpSync(exampleDir, copy, { recursive: true, filter: (f) => !f.includes(`${path.sep}obj`) });
-  const text = change(fs.readFileSync(path.join(exampleDir, file), 'utf8'));
-  assert.notEqual(text, fs.readFileSync(path.join(exampleDir, file), 'utf8'));
-  fs.writeFileSync(path.join(copy, file), text);
+  fs.writeFileSync(path.join(copy, file), change(fs.readFileSync(path.join(exampleDir, file), 'utf8')));
   const copySite = await startSite(copy, { EXAMPLE_NO_BUILD: '1' });
   return { url: copySite.url, stop: async () => { await copySite.stop(); fs.rmSync(copy, { recursive: true, force: true }); } };
 }
@@ -94,8 +92,12 @@ test('the print page links Print.css and IframePrint.js and has one image a page
 describe('with XDocPageView registered as the handler in place of the module', () => {
   let handlerSite;
   before(async () => {
-    handlerSite = await startCopy('Web.config', (config) => config.replace(/<httpModules>[\s\S]*<\/httpModules>/,
-      '<httpHandlers><add verb="*" path="XDocPageView.axd" type="Obretec.PDFOne.Extensions.MVC.XDocPageView, Obretec.PDFOne.Extensions.MVC" /></httpHandlers>'));
+    handlerSite = await startCopy('Web.config', (config) => {
+      const changed = config.replace(/<httpModules>[\s\S]*<\/httpModules>/,
+        '<httpHandlers><add verb="*" path="XDocPageView.axd" type="Obretec.PDFOne.Extensions.MVC.XDocPageView, Obretec.PDFOne.Extensions.MVC" /></httpHandlers>');
+      assert.ok(changed.includes('<httpHandlers>') && !changed.includes('<httpModules>'));
+      return changed;
+    });
   });
   after(() => handlerSite.stop());
 
@@ -113,15 +115,19 @@ describe('with XDocPageView registered as the handler in place of the module', (
 describe('with a view that loads the document from a stream that gives it in pieces', () => {
   let streamSite;
   before(async () => {
-    streamSite = await startCopy('Views/Home/Index.aspx', (view) => view.replace('Server.MapPath("~/App_Data/sample.pdf")',
-      'new TricklingStream(System.IO.File.ReadAllBytes(Server.MapPath("~/App_Data/sample.pdf")))').replace('<!DOCTYPE html>', `<script runat="server">
+    streamSite = await startCopy('Views/Home/Index.aspx', (view) => {
+      const changed = view.replace('Server.MapPath("~/App_Data/sample.pdf")',
+        'new TricklingStream(System.IO.File.ReadAllBytes(Server.MapPath("~/App_Data/sample.pdf")))').replace('<!DOCTYPE html>', `<script runat="server">
     class TricklingStream : System.IO.MemoryStream
     {
         public TricklingStream(byte[] bytes) : base(bytes) { }
         public override int Read(byte[] buffer, int offset, int count) { return base.Read(buffer, offset, System.Math.Min(count, 100)); }
     }
 </script>
-<!DOCTYPE html>`));
+<!DOCTYPE html>`);
+      assert.ok(changed.includes('.LoadDocument(new TricklingStream(') && changed.includes('class TricklingStream'));
+      return changed;
+    });
   });
   after(() => streamSite.stop());
 
